@@ -81,6 +81,7 @@ namespace BMSInstallHelpers
                                                    "@USER_PRINCIPLE_HOST",
                                                    "@SVC_ACCT_NAME",
                                                    "@ENDPOINT_PORT",
+                                                   "@SEC_ENDPOINT_PORT",
                                                    "@MDWS_URL",
                                                    "@MDWS_VER",
                                                    "@NUMI_SVR"
@@ -135,10 +136,7 @@ namespace BMSInstallHelpers
         /// </summary>
         private void _UpdateMessageSink( string msg )
         {
-            if (rtbTaskStatus.Text.Length > 0)
-                rtbTaskStatus.Text += string.Format("{0}\n", msg);
-            else
-                rtbTaskStatus.Text += string.Format("{0}", msg);
+            rtbTaskStatus.Text += string.Format("{0}\n", msg);
 
             rtbTaskStatus.SelectionLength = 0;
             rtbTaskStatus.SelectionStart = rtbTaskStatus.Text.Length - 1;
@@ -161,20 +159,19 @@ namespace BMSInstallHelpers
             {
                 _UpdateMessageSink( string.Format( "Procesing {0} files in {1} and subdirectories", searchPattern, path ) );
                 DirectoryInfo dirInfo = new DirectoryInfo(path);
-                foreach( DirectoryInfo sub in dirInfo.GetDirectories())
                 {
-                    // Each file under path is listed once per subdirectory of path. A file is
-                    // rewritten only when a token was found, so once its tokens are replaced,
-                    // later passes read it and leave it alone.
+                    // Each file under path, in every subdirectory too, is read once and rewritten
+                    // only when a token was found.
                     foreach( FileInfo fileInfo in dirInfo.GetFiles( searchPattern, SearchOption.AllDirectories ) )
                     {
                         bool fc = false;
-                        // Files are read and written as ASCII, so any character outside ASCII
-                        // comes back as '?' and is saved that way.
-                        StreamReader sr = new StreamReader(fileInfo.FullName, Encoding.ASCII);
+                        // A file keeps its own encoding: its byte order mark tells it, else
+                        // UTF-8.
+                        StreamReader sr = new StreamReader(fileInfo.FullName, new UTF8Encoding(false), true);
                         string tmpTxt = string.Empty;
                         string content = string.Empty;
                         content = sr.ReadToEnd();
+                        Encoding encoding = sr.CurrentEncoding;
                         sr.Close();
 
                         foreach (string token in m_Tokens)
@@ -305,7 +302,7 @@ namespace BMSInstallHelpers
                             // Deleting first makes the appending StreamWriter start an empty file
                             // instead of adding the new text after the old text.
                             File.Delete(fileInfo.FullName);
-                            StreamWriter sw = new StreamWriter(fileInfo.FullName, true, Encoding.ASCII);
+                            StreamWriter sw = new StreamWriter(fileInfo.FullName, true, encoding);
                             sw.Write(content);
                             sw.Flush();
                             sw.Close();
