@@ -19,14 +19,14 @@ namespace Mdws2ORM.Core
             // is made per item.
             if (entityMap.SubEntityIenInList)
             {
-                foreach (var item in entityMap.List(param, iens))
+                foreach (var item in entityMap.ListItems(entityQuery, param, parent, iens))
                     yield return item.Entity;
             }
             else
             {
                 // Otherwise the list returns only sub-IENs, and each one costs a separate get.
                 // Sub-entities that are not found are skipped.
-                IEnumerable<ListItem<string>> subiens = entityMap.List(param, iens);
+                IEnumerable<ListItem<string>> subiens = entityMap.List(entityQuery, param, iens);
                 foreach (var subien in subiens)
                 {
                     T entity = entityMap.Get(entityQuery, subien.Entity, parent, iens);
@@ -52,7 +52,7 @@ namespace Mdws2ORM.Core
         {
             // Lists every parent first. Each parent is then given a fresh, unpopulated entity
             // carrying only its IEN, which serves as the parent for the sub-list call.
-            foreach (var entry in entityMap.List(listParam, iens))
+            foreach (var entry in entityQuery.GetEntries(entityMap, listParam, iens))
             {
                 IEnumerable<ListItem<IT>> items = 
                     subEntityMap.ListItems(

@@ -82,7 +82,7 @@ public class EntityQuery : Mdws2ORM.Core.IEntityQuery
         Entry? entry = this.Query.Get(entityMap.GetForListQueryParam, getParam, this.VistaSite, iens);
         if (entry.HasValue)
         {
-            Translator.PopulateFields(this, entity, entry.Value, entityMap.GetForListFieldsMap);
+            Translator.PopulateFields(this, entity, entry.Value, (IFieldMap<T>[])entityMap.GetForListFieldsMap);
         }
     }
 
@@ -102,10 +102,11 @@ public class EntityQuery : Mdws2ORM.Core.IEntityQuery
     {
         try
         {
-            // The cache is keyed by the IEN alone, so the same IEN reached through different
-            // parents returns the same cached object.
+            // The cache is keyed by the whole IENS, so sub-entries of different parents that share
+            // a sub-IEN are kept apart.
             var ien = Utilities.GetIen(iens);
-            if (this.Cache.Get<T>(ien) is T entity)
+            var key = iens.TrimEnd(',') + ",";
+            if (this.Cache.Get<T>(key) is T entity)
                 return entity;
 
             Entry? entry = this.Query.Get(entityMap.GetQueryParam, getParam, this.VistaSite, iens);
@@ -113,13 +114,13 @@ public class EntityQuery : Mdws2ORM.Core.IEntityQuery
                 return null;
 
             entity = entityMap.NewEntity(ien);
-            Translator.PopulateFields(this, entity, entry.Value, entityMap.GetFieldsMap);
+            Translator.PopulateFields(this, entity, entry.Value, (IFieldMap<T>[])entityMap.GetFieldsMap);
             // Sub-file queries expect a leading comma in front of the parent IENS, so "12,"
             // becomes ",12,".
             this.AddMultipleFields(entityMap, entity, "," + iens);
             // The entity is cached only after its multiple fields have been filled, so any failure
             // before this point leaves nothing cached.
-            this.Cache.Add<T>( ien, entity);
+            this.Cache.Add<T>( key, entity);
 
             return entity;
         }
@@ -139,7 +140,7 @@ public class EntityQuery : Mdws2ORM.Core.IEntityQuery
         }
     }
 
-    private IList<Entry> GetEntries<T>(BaseEntityMap<T> entityMap, ListParam listParam, string iens) where T : class
+    public IList<Entry> GetEntries<T>(BaseEntityMap<T> entityMap, ListParam listParam, string iens) where T : class
     {
         try
         {
@@ -168,12 +169,13 @@ public class EntityQuery : Mdws2ORM.Core.IEntityQuery
     {
         try
         {
-            T entity = this.Cache.Get<T>( entry.Ien);
+            var key = Utilities.MakeGetIens(entry, iens);
+            T entity = this.Cache.Get<T>( key);
 
             if (entity == null)
             {
                 entity = entityMap.NewEntity(entry.Ien);
-                Translator.PopulateFields(this, entity, entry, entityMap.ListFieldsMap);
+                Translator.PopulateFields(this, entity, entry, (IFieldMap<T>[])entityMap.ListFieldsMap);
 
                 if (entityMap.MultipleFieldsMap.Length > 0)
                     AddMultipleFields(entityMap, entity, Utilities.MakeListIens(entry, iens));
@@ -181,7 +183,7 @@ public class EntityQuery : Mdws2ORM.Core.IEntityQuery
                 if (entityMap.GetForListFieldsMap.Length > 0)
                     AddGetFetchOnlyFields(entityMap, entity, Utilities.MakeGetIens(entry, iens));
 
-                this.Cache.Add<T>(entry.Ien, entity);
+                this.Cache.Add<T>(key, entity);
             }
 
             return entity;

@@ -6,7 +6,7 @@ using Mdws2ORM.Maps.BaseFields;
 
 namespace Mdws2ORM.Impl
 {
-    public static class Translator
+    public static partial class Translator
     {
         /// <summary>
         /// Populates the fields of the specified Entry object with non-empty values from the provided entity, using the specified field map.

@@ -7,7 +7,7 @@ namespace Mdws2ORM.Impl;
 /// <summary>
 /// Populates entities from VistA entries
 /// </summary>
-public class Translator
+public partial class Translator
 {
     /// <summary>
     /// 

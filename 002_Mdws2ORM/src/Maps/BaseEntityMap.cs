@@ -81,7 +81,7 @@ namespace Mdws2ORM.Maps
 			input.Multiples.Add(fieldMap);
 		}
 
-		public void Initialize(InitMapMediator initMediator)
+		public virtual void Initialize(InitMapMediator initMediator)
 		{
 			if(isInit) return;
 			isInit = true;

@@ -3,7 +3,7 @@ using Mdws2ORM.Maps.BaseFields;
 
 namespace Mdws2ORM.Maps
 {
-    public abstract class EntityMap<T> : BaseEntityMap<T> where T : class
+    public abstract partial class EntityMap<T> : BaseEntityMap<T> where T : class
     {
         protected EntityMap()
         {

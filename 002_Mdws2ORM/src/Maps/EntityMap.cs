@@ -22,15 +22,14 @@ namespace Mdws2ORM.Maps
     /// <para>NewEntity : T - constructor for the entity</para>
     /// </summary>
     /// <typeparam name="T">The type of entity being mapped</typeparam>
-    public abstract class EntityMap<T> : BaseEntityMap<T> where T : class
+    public abstract partial class EntityMap<T> : BaseEntityMap<T> where T : class
     {
         /// <summary>
-        /// The base defaults throw NotSupportedException, so a subclass must hide these methods;
-        /// field initializers run at construction, before the static config keys could be used.
+        /// Left for a subclass to set; the queries themselves use the base map's query params.
         /// </summary>
-        protected QueryParam getQueryParam = GetDefaultGetQueryParam();
-        protected QueryParam getForListQueryParam = GetDefaultGetForListQueryParam();
-        protected QueryParam listQueryParam = GetDefaultListQueryParam();
+        protected QueryParam getQueryParam;
+        protected QueryParam getForListQueryParam;
+        protected QueryParam listQueryParam;
 
         protected FieldMap<T>[] getFieldsMap;
 
@@ -107,6 +106,7 @@ namespace Mdws2ORM.Maps
             MulitpleValuesFieldMap<T, V> mapping = new MulitpleValuesFieldMap<T, V>(fieldNo, mapPointer);
             // Array.Add returns a new array, so the result must be assigned back to the field.
             multipleFieldsMap = multipleFieldsMap.Add(mapping);
+            Map(mapping);
         }
         
         /// <summary>
@@ -122,6 +122,7 @@ namespace Mdws2ORM.Maps
         {
             var mapping = new MultipleItemsFieldMap<T>(fieldNo, builder.Items);
             multipleFieldsMap = multipleFieldsMap.Add(mapping);
+            Map(mapping);
         }
         
         protected static string ConfigFileKey { get; set; }
@@ -129,6 +130,7 @@ namespace Mdws2ORM.Maps
 
         public override void Initialize(InitMapMediator mediator)
         {
+            base.Initialize(mediator);
             // Must run after every MapField call. Maps registered afterwards are not included
             // until Initialize is called again.
             getFieldsMap = fieldList.ToArray();
@@ -204,6 +206,7 @@ namespace Mdws2ORM.Maps
         private void MakeF(string name, Action<T, string> action)
         {
             fieldList.Add(new StringFieldMap<T>(name, action));
+            Map(fieldList[fieldList.Count - 1]);
         }
 
         private void MakeI<V>(string name, Action<T, V> action)
@@ -211,6 +214,7 @@ namespace Mdws2ORM.Maps
             // Prepares conversion for type V before a value map of V is created.
             Castle<V>.Initialize();
             fieldList.Add(new ValueFieldMap<T, V>(name, action));
+            Map(fieldList[fieldList.Count - 1]);
         }
 
         private void MakeMode<V>(string name, Action<T, V> action) 
@@ -219,6 +223,7 @@ namespace Mdws2ORM.Maps
             // The field string is converted to V through IConvertible, and a value that fails to
             // convert throws from ChangeType.
             fieldList.Add(new StringModeEnumFieldMap<T>(name, (o, v) => action(o, (V)Convert.ChangeType(v, typeof(V)))));
+            Map(fieldList[fieldList.Count - 1]);
         }
 
         private void MakeFO(string name, Action<T, string> action)

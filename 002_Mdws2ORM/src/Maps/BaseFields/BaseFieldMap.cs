@@ -2,7 +2,7 @@ using Mdws2ORM.Core;
 
 namespace Mdws2ORM.Maps.BaseFields
 {
-    public abstract class BaseFieldMap<T> where T : class
+    public abstract class BaseFieldMap<T> : IFieldMap<T> where T : class
     {
         protected BaseFieldMap(string field)
         {
@@ -25,5 +25,10 @@ namespace Mdws2ORM.Maps.BaseFields
         public string Field { get; private set; }
 
         public abstract void Map(IEntityQuery query, T entity, string value);
+
+        public void MapVistAValueToObject(IEntityQuery query, T entity, string value)
+        {
+            Map(query, entity, value);
+        }
     }
 }

@@ -31,5 +31,7 @@ namespace Mdws2ORM.Maps.SingleMaps
         public override Container<V> NewEntity(string ien) { return new Container<V>(ien); }
 
         public override string Location { get { return location; } }
+
+        public override string DefaultConfigKey { get { return file; } }
     }
 }

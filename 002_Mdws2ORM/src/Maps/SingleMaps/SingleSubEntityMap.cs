@@ -18,6 +18,28 @@ namespace Mdws2ORM.Maps.SingleMaps
 		public V Item { get; set; }
 	}
 
+	/// <summary>
+	/// Maps one field per entry of a subfile; each entity is a Container&lt;V&gt; created from its ien.
+	/// </summary>
+	public class SingleSubEntityMap<V> : SubEntityMap<Container<V>>
+	{
+		private readonly string file;
+
+		private readonly BaseFieldMap<Container<V>> fieldMap;
+
+		public SingleSubEntityMap(BaseFieldMap<Container<V>> fieldMap, string file)
+		{
+			this.file = file;
+			this.fieldMap = fieldMap;
+		}
+
+		public override string File { get { return file; } }
+
+		protected override void MapFields() { Map(fieldMap); }
+
+		public override Container<V> NewEntity(string ien) { return new Container<V>(ien); }
+	}
+
 	public static class SingleMapFactory
 	{
 		public static Action<Container<V>, V> GetMapAction<V>()

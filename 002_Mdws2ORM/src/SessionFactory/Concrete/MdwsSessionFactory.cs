@@ -17,6 +17,12 @@ namespace Mdws2ORM.SessionFactory.Concrete
         readonly IFieldsParamFactory fieldsParamFactory;
         readonly InitMapMediator initMediator;
 
+        static MdwsSessionFactory()
+        {
+            // Gets read internal values, as the field maps expect them.
+            GetParamBuilder.DefaultFlags = "I";
+        }
+
         public MdwsSessionFactory()
         {
             fieldsParamFactory = MakeFieldsParamFactory();

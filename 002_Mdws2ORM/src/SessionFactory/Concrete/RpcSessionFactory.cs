@@ -1,0 +1,23 @@
+using BMS.VistaIntegration.Data;
+using Mdws2ORM.Core;
+using Mdws2ORM.QuerySvcService;
+using Mdws2ORM.RpcQueries;
+
+namespace Mdws2ORM.SessionFactory.Concrete
+{
+    /// <summary>
+    /// Sessions that query through runRpc (QueryMethods.RunRpc).
+    /// </summary>
+    public class RpcSessionFactory : MdwsSessionFactory
+    {
+        public override IFieldsParamFactory MakeFieldsParamFactory()
+        {
+            return new FieldsParamFactory();
+        }
+
+        public override IEntryQuery MakeEntryQuery(QuerySvcSoap client, VistASite vistaSite)
+        {
+            return new RpcEntryQuery(client);
+        }
+    }
+}
