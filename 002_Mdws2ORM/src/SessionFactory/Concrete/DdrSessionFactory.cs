@@ -2,20 +2,14 @@ using BMS.VistaIntegration.Data;
 using Mdws2ORM.Core;
 using Mdws2ORM.DdrQueries;
 using Mdws2ORM.QuerySvcService;
-using Mdws2ORM.RpcQueries;
 
 namespace Mdws2ORM.SessionFactory.Concrete
 {
     /// <summary>
-    /// Sessions that list through ddrLister (QueryMethods.DDR).
+    /// Sessions that list through ddrLister (QueryMethods.DDR); gets still run the GETS RPC.
     /// </summary>
-    public class DdrSessionFactory : MdwsSessionFactory
+    public class DdrSessionFactory : RpcSessionFactory
     {
-        public override IFieldsParamFactory MakeFieldsParamFactory()
-        {
-            return new FieldsParamFactory();
-        }
-
         public override IEntryQuery MakeEntryQuery(QuerySvcSoap client, VistASite vistaSite)
         {
             return new DdrEntryQuery(client);
