@@ -114,6 +114,8 @@ public class EntityQuery : Mdws2ORM.Core.IEntityQuery
                 return null;
 
             entity = entityMap.NewEntity(ien);
+            // Fields are mapped by field number, and an MdwsException of a field map (a missing
+            // reference among them) passes up with its RpcStack.
             Translator.PopulateFields(this, entity, entry.Value, (IFieldMap<T>[])entityMap.GetFieldsMap);
             // Sub-file queries expect a leading comma in front of the parent IENS, so "12,"
             // becomes ",12,".
