@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Mdws2ORM.Core;
 using Mdws2ORM.Impl;
 using Mdws2ORM.Maps.BaseFields;
 using Mdws2ORM.RpcQueries;
@@ -69,12 +68,15 @@ namespace Mdws2ORM.Tests
         [Fact]
         public void ConvertsFileManDates()
         {
-            Assert.Equal(new DateTime(2024, 1, 15, 14, 30, 5), Utilities.FMDateToSDate("3240115.143005"));
+            Assert.Equal(new DateTime(2024, 1, 15, 14, 30, 5), Translator.GetFMDT("3240115.143005"));
             Assert.Equal(new DateTime(1999, 12, 31), Translator.GetFMDT("2991231"));
             Assert.Null(Translator.GetFMDT(""));
-            Assert.Throws<FormatException>(() => Utilities.FMDateToSDate("324011"));
-            var exp = Assert.Throws<MdwsException>(() => Translator.GetFMDT("3241315"));
-            Assert.Equal("Invalid FileMan date format.", exp.Message);
+            foreach (string malformed in new[] { "324011", "3241315", "3240115.25" })
+            {
+                var exp = Assert.Throws<MdwsException>(() => Translator.GetFMDT(malformed));
+                Assert.Equal("Invalid FileMan date format.", exp.Message);
+                Assert.IsType<FormatException>(exp.InnerException);
+            }
         }
     }
 }
