@@ -208,7 +208,8 @@ namespace BMSInstallHelpers
                                         {
                                             string webFormat = "http://{0}:{1}/ReportServer/ReportService2005.asmx";
                                             string webSvr = m_objReg.GetStringValue(REGVAL_SQL_SVR_NAME).Length > 0 ? m_objReg.GetStringValue(REGVAL_SQL_SVR_NAME) : "localhost";
-                                            uint port = m_objReg.GetDWORDValue(REGVAL_SVR_PORT) > 0 ? m_objReg.GetDWORDValue(REGVAL_SVR_PORT) : 90;
+                                            // The report server's own port: ServerPort is the services' endpoint port.
+                                            uint port = 90;
                                             tmpTxt = string.Format(webFormat, webSvr, port);
                                         }
                                         content = content.Replace(token, tmpTxt);

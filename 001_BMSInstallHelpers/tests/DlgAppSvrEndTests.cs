@@ -83,7 +83,7 @@ namespace BMSInstallHelpers.Tests
                 ProtectedData.Protect(Encoding.UTF8.GetBytes("s3cret"), null, DataProtectionScope.CurrentUser)));
             string xml = Write("connections.xml", "<c sql=\"@SQL_SERVER_NAME\" svc=\"@SVCS_ENDPOINT_PORT\" sec=\"@SEC_ENDPOINT_PORT\" note=\"Zürich\"/>");
             string config = Write(@"Bin/BMS.ServiceHost.exe.config", "<a smtp=\"@SMTP_HOST\" port=\"@ENDPOINT_PORT\" acct=\"@SVC_ACCT_NAME\"/>");
-            string jalvelin = Write(@"Bin/Site/site.jalvelin", "audit=@AUDIT_SVR:@AUDIT_PORT mdws=@MDWS_VER");
+            string jalvelin = Write(@"Bin/Site/site.jalvelin", "audit=@AUDIT_SVR:@AUDIT_PORT mdws=@MDWS_VER rpt=@REPORT_SVC_URL");
             string bat = Write("setup.bat", "sqlcmd -S @SQL_SERVER_NAME -U @SQL_CREDENTIAL");
             Write("ApplicationServer.log", "earlier run\n");
 
@@ -91,7 +91,7 @@ namespace BMSInstallHelpers.Tests
 
             Assert.Equal("<c sql=\"sqlbox\" svc=\"appbox:17000\" sec=\"21706\" note=\"Zürich\"/>", File.ReadAllText(xml));
             Assert.Equal(@"<a smtp=""localhost"" port=""17000"" acct=""dom\bmssvc""/>", File.ReadAllText(config));
-            Assert.Equal("audit=appbox:17000 mdws=false", File.ReadAllText(jalvelin));
+            Assert.Equal("audit=appbox:17000 mdws=false rpt=http://sqlbox:90/ReportServer/ReportService2005.asmx", File.ReadAllText(jalvelin));
             Assert.Equal("sqlcmd -S sqlbox -U @SQL_CREDENTIAL", File.ReadAllText(bat));
             foreach (string service in Services)
                 using (RegistryKey key = Service(service))
