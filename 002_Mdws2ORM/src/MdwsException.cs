@@ -30,7 +30,19 @@ namespace Mdws2ORM
         {
         }
 
-        protected MdwsException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+        protected MdwsException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+            rpcStack = (List<string>)info.GetValue("RpcStack", typeof(List<string>));
+        }
+
+        /// <summary>
+        /// Writes the RPC trail along with the exception, so that it survives serialization.
+        /// </summary>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("RpcStack", rpcStack);
+        }
 
         /// <summary>
         /// Gets the RPC supplementary messages if multiple queries were required to get an entity.

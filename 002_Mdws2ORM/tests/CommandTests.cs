@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Mdws2ORM.Exceptions;
 using Mdws2ORM.Impl;
 using Mdws2ORM.Maps.BaseFields;
 using Mdws2ORM.RpcQueries;
@@ -63,6 +64,8 @@ namespace Mdws2ORM.Tests
             var exp = Assert.Throws<MdwsException>(() => Translator.PopulateFields(null, person, entry,
                 new IFieldMap<Person>[] { new FieldMap<Person>("1", (p, v) => { throw new InvalidOperationException(); }) }));
             Assert.Equal("Field='1'", exp.Message);
+            // By position, a field out of place fails instead of leaving the entity half filled.
+            Assert.Throws<DataException>(() => Translator.PopulateFields(null, person, entry, maps.Cast<BaseFieldMap<Person>>().ToArray()));
         }
 
         [Fact]

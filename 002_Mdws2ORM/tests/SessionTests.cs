@@ -96,6 +96,20 @@ namespace Mdws2ORM.Tests
             Assert.Equal(new[] { "ward 2", "institution 4" }, ward.Items);
         }
 
+        [Fact]
+        public void RegistersAnEntityMapsPostMapActionsOnce()
+        {
+            var wardMap = new WardMap();
+            var factory = new RpcSessionFactory();
+            factory.Add(new DivisionMap());
+            factory.Add(wardMap);
+
+            factory.Initialize();
+            Assert.Equal("9999999", Assert.Single(wardMap.ListFieldsMap).Field);
+            factory.Initialize();
+            Assert.Equal("9999999", Assert.Single(wardMap.ListFieldsMap).Field);
+        }
+
         [Theory]
         [InlineData(QueryMethods.RunRpc)]
         [InlineData(QueryMethods.DDR)]

@@ -82,8 +82,10 @@ namespace Mdws2ORM.Tests
         public override string Location { get { return "DIC(42,"; } }
         public override string DefaultConfigKey { get { return "42"; } }
         public override Ward NewEntity(string ien) { return new Ward { Ien = ien }; }
+        public WardMap() { postMapActions = new List<Action<Ward, string>>(); }
         protected override void MapFields()
         {
+            MapAction((w, v) => w.Items.Add("action " + v));
             MapField(".01", (w, v) => w.Name = v);
             MapField<int>("1", (w, v) => w.Beds = v);
             MapMode<char>("2", (w, v) => w.Mode = v);

@@ -51,6 +51,7 @@ namespace Mdws2ORM.Impl
             {
                 Tracer.TraceMessage("Exception on Impl.Translator.PopulateFields - entry.File: " + entry.File + " - entry.Ien: " + entry.Ien + " T type:"+typeof(T).ToString());
                 Tracer.TraceException(ex);
+                throw;
             }
 
         }

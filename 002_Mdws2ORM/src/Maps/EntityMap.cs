@@ -131,20 +131,18 @@ namespace Mdws2ORM.Maps
         public override void Initialize(InitMapMediator mediator)
         {
             base.Initialize(mediator);
+            if (postMapActions != null && getFieldsMap == null)
+            {
+                // Runs the post-map actions through a fetch-only field, registered on the first
+                // Initialize only, before the list-field arrays are built.
+                MapFetchOnlyField("9999999", (o, v) => postMapActions.ForEach(a => a(o, v)));
+            }
             // Must run after every MapField call. Maps registered afterwards are not included
             // until Initialize is called again.
             getFieldsMap = fieldList.ToArray();
             // When there are no fetch-only fields, list results are mapped with the same fields as
             // a get.
             listFieldsMap = (listFieldList.Count == 0) ? getFieldsMap : listFieldList.ToArray();
-
-            if (postMapActions != null)
-            {
-                // Runs the post-map actions through a fetch-only field. The registration only
-                // reaches the list-field arrays on the next Initialize, and it is added again
-                // every time Initialize runs.
-                MapFetchOnlyField("9999999", (o, v) => postMapActions.ForEach(a => a(o, v)));
-            }
         }
         
         /// <summary>
