@@ -5,7 +5,6 @@ using BMS.VistaIntegration.Data;
 using Mdws2ORM.Core;
 using Mdws2ORM.Exceptions;
 using Mdws2ORM.QuerySvcService;
-using Text = System.String;
 
 namespace Mdws2ORM.DdrQueries.Commands
 {
@@ -15,7 +14,7 @@ namespace Mdws2ORM.DdrQueries.Commands
 			QueryParam queryParam,
 			ListParam listParam,
 			VistASite vistaSite,
-			Text iens = "")
+			string iens = "")
 		{
 			// The iens string must end in a comma, for example "5" becomes "5,". An empty string
 			// stays empty.

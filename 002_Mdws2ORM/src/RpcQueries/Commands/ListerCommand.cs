@@ -5,7 +5,6 @@ using Mdws2ORM.Core;
 using Mdws2ORM.Exceptions;
 using Mdws2ORM.QuerySvcService;
 using Mdws2ORM.RpcQueries.Commands.Util;
-using Text = System.String;
 
 namespace Mdws2ORM.RpcQueries.Commands
 {
@@ -15,7 +14,7 @@ namespace Mdws2ORM.RpcQueries.Commands
 			QueryParam queryParam,
 			ListParam listParam,
 			VistASite vistaSite,
-			Text iens = "")
+			string iens = "")
 		{
 			// Adds a trailing comma to iens in the same way as the DDR lister.
 			if(0 < iens.Length && iens[iens.Length - 1] != ',') iens += ",";
@@ -74,11 +73,11 @@ namespace Mdws2ORM.RpcQueries.Commands
 					// A line from a different file or field means the stream is out of step with
 					// the map, so the whole list fails.
 					if(line.File != queryParam.File)
-						throw new DataException(Text.Format("Invalid input. File number {0} expected, but found {1}",
+						throw new DataException(string.Format("Invalid input. File number {0} expected, but found {1}",
 							queryParam.File, line.File));
 
 					if(line.Field != fields[i])
-						throw new DataException(Text.Format("Invalid input. Field ien {0} expected, but found {1}",
+						throw new DataException(string.Format("Invalid input. Field ien {0} expected, but found {1}",
 							fields[i], line.Field));
 
 					entryFields[i] = GetField(line);
