@@ -63,9 +63,9 @@ public class EntityQuery : Mdws2ORM.Core.IEntityQuery
     private void AddMultipleFields<T>(BaseEntityMap<T> entityMap, T parent, string iens) where T : class
     {
         // Each multiple field issues its own query, so one entity can cost several RPCs.
-        BaseMultipleFieldMap<T>[] multipeFieldsMap = entityMap.MultipleFieldsMap;
-        for (int i = 0; i < multipeFieldsMap.Length; i++)
-            multipeFieldsMap[i].Map(this, parent, iens);
+        BaseMultipleFieldMap<T>[] multipleFieldsMap = entityMap.MultipleFieldsMap;
+        for (int i = 0; i < multipleFieldsMap.Length; i++)
+            multipleFieldsMap[i].Map(this, parent, iens);
     }
 
     /// <summary>

@@ -39,11 +39,11 @@ namespace Mdws2ORM.Impl
                             "Invalid input. Field ien {0} expected, but found {1}",
                             baseField.Field, entryField.FieldIen));
 
-                    String feildValue = entryField.Value;
+                    String fieldValue = entryField.Value;
                     // Empty values are never mapped, so the entity keeps whatever that member held
                     // before.
-                    if (!String.IsNullOrEmpty(feildValue))
-                        baseField.Map(query, entity, feildValue);
+                    if (!String.IsNullOrEmpty(fieldValue))
+                        baseField.Map(query, entity, fieldValue);
                 }
 
             }

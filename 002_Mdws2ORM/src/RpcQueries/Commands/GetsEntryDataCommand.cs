@@ -93,9 +93,9 @@ namespace Mdws2ORM.RpcQueries.Commands
         {
             string ien = GetIenEntity(iens);
             string file = queryParam.File;
-            string[] querParamFields = queryParam.Fields;
+            string[] queryParamFields = queryParam.Fields;
 
-            Entry.Field[] fields = new Entry.Field[querParamFields.Length];
+            Entry.Field[] fields = new Entry.Field[queryParamFields.Length];
 
             var fieldIndex = 0;
             var linesEnum = lines.GetEnumerator();
@@ -110,9 +110,9 @@ namespace Mdws2ORM.RpcQueries.Commands
                     throw new DataException($"Invalid input. File number {file} expected, but found {line.File}");
 
                 // Make sure we have a spot for the query param field; blank for missing ones
-                while (querParamFields[fieldIndex] != line.Field)
+                while (queryParamFields[fieldIndex] != line.Field)
                 {
-                    fields[fieldIndex] = new Entry.Field(querParamFields[fieldIndex], string.Empty);
+                    fields[fieldIndex] = new Entry.Field(queryParamFields[fieldIndex], string.Empty);
                     fieldIndex++;
                 }
 
@@ -130,9 +130,9 @@ namespace Mdws2ORM.RpcQueries.Commands
 
             // Requested fields after the last returned one are filled with empty strings, so the
             // entry always has exactly Fields.Length fields.
-            while (fieldIndex < querParamFields.Length)
+            while (fieldIndex < queryParamFields.Length)
             {
-                fields[fieldIndex] = new Entry.Field(querParamFields[fieldIndex], string.Empty);
+                fields[fieldIndex] = new Entry.Field(queryParamFields[fieldIndex], string.Empty);
                 fieldIndex++;
             }
 

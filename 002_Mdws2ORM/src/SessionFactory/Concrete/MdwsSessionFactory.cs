@@ -45,9 +45,9 @@ namespace Mdws2ORM.SessionFactory.Concrete
 
         private Session CreateSession(ICache cache, QuerySvcSoap client, VistASite vistaSite)
         {
-            IEntryQuery editor = MakeEntryQuery(client, vistaSite);
+            IEntryQuery entryQuery = MakeEntryQuery(client, vistaSite);
 
-            Session session = new Session(cache, editor, initMediator, vistaSite);
+            Session session = new Session(cache, entryQuery, initMediator, vistaSite);
 
             return session;
         }

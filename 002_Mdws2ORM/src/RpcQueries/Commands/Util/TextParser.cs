@@ -30,24 +30,24 @@ namespace Mdws2ORM.RpcQueries.Commands.Util
 
             while (pos < text.Length)
             {
-                int prevLen = text.IndexOf('\n', pos);
+                int lineEnd = text.IndexOf('\n', pos);
                 int afterCaret = text.IndexOf('^', pos) + 1;
                 int afterCaret2 = text.IndexOf('^', afterCaret) + 1;
                 int afterCaret3 = text.IndexOf('^', afterCaret2) + 1;
                 // The count stops the search at this line's newline, so a caret on a later line is
                 // not taken.
-                int afterCaret4 = text.IndexOf('^', afterCaret3, prevLen - afterCaret3 + 1);
+                int valueEnd = text.IndexOf('^', afterCaret3, lineEnd - afterCaret3 + 1);
                 // With no fourth caret, the value runs to the newline.
-                if (afterCaret4 == -1) afterCaret4 = prevLen;
+                if (valueEnd == -1) valueEnd = lineEnd;
 
                 string file = text.Substring(pos, afterCaret - pos - 1);
                 string ien = text.Substring(afterCaret, afterCaret2 - afterCaret - 1);
                 string field = text.Substring(afterCaret2, afterCaret3 - afterCaret2 - 1);
-                string value = text.Substring(afterCaret3, afterCaret4 - afterCaret3);
+                string value = text.Substring(afterCaret3, valueEnd - afterCaret3);
 
                 yield return new Line(file, ien, field, value);
 
-                pos = prevLen + 1;
+                pos = lineEnd + 1;
             }
         }
     }
