@@ -66,7 +66,7 @@ namespace Mdws2ORM.Maps
         protected void MapField(string fieldNo, Action<T, string> setValue)
         {
             setValue.ThrowIfNull("setValue");
-            MakeF(fieldNo, setValue);
+            MakeStringField(fieldNo, setValue);
         }
 
         /// <summary>Maps a FileMan entity attribute to a more complex data field.</summary>
@@ -77,7 +77,7 @@ namespace Mdws2ORM.Maps
         protected void MapField<V>(string fieldNo, Action<T, V> setValue)
         {
             setValue.ThrowIfNull("setValue");
-            MakeI(fieldNo, setValue);
+            MakeValueField(fieldNo, setValue);
         }
 
         protected void MapAction(Action<T, string> action)
@@ -88,7 +88,7 @@ namespace Mdws2ORM.Maps
 
         protected void MapMode<V>(string field, Action<T, V> action) where V : IConvertible
         {
-            MakeMode(field, action);
+            MakeModeField(field, action);
         }
 
         /// <summary>Maps a VistA entity attribute to a object attribute for a 'get list' operation.</summary>
@@ -98,7 +98,7 @@ namespace Mdws2ORM.Maps
         protected void MapFetchOnlyField(string fieldNo, Action<T, string> setValue)
         {
             setValue.ThrowIfNull("setValue");
-            MakeFO(fieldNo, setValue);
+            MakeFetchOnlyField(fieldNo, setValue);
         }
 
         protected void MapMultipleValuesField<V>(string fieldNo, Action<T, V> mapPointer) where V : class
@@ -201,13 +201,13 @@ namespace Mdws2ORM.Maps
         private List<FieldMap<T>> fieldList = new List<FieldMap<T>>();
         private List<FieldMap<T>> listFieldList = new List<FieldMap<T>>();
         
-        private void MakeF(string name, Action<T, string> action)
+        private void MakeStringField(string name, Action<T, string> action)
         {
             fieldList.Add(new StringFieldMap<T>(name, action));
             Map(fieldList[fieldList.Count - 1]);
         }
 
-        private void MakeI<V>(string name, Action<T, V> action)
+        private void MakeValueField<V>(string name, Action<T, V> action)
         {
             // Prepares conversion for type V before a value map of V is created.
             Castle<V>.Initialize();
@@ -215,7 +215,7 @@ namespace Mdws2ORM.Maps
             Map(fieldList[fieldList.Count - 1]);
         }
 
-        private void MakeMode<V>(string name, Action<T, V> action) 
+        private void MakeModeField<V>(string name, Action<T, V> action) 
             where V : IConvertible
         {
             // The field string is converted to V through IConvertible, and a value that fails to
@@ -224,7 +224,7 @@ namespace Mdws2ORM.Maps
             Map(fieldList[fieldList.Count - 1]);
         }
 
-        private void MakeFO(string name, Action<T, string> action)
+        private void MakeFetchOnlyField(string name, Action<T, string> action)
         {
             listFieldList.Add(new StringFieldMap<T>(name, action));
         }
