@@ -57,8 +57,7 @@ namespace Mdws2ORM.Core
         public override string ToString()
         {
             // Only FieldParam is shown, not the parsed Fields array.
-            string str = string.Format("File={0};Fields={1}", File, FieldParam);
-            return str;
+            return string.Format("File={0};Fields={1}", File, FieldParam);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Mdws2ORM.Impl;
 /// <summary>
 /// A class for querying entities.
 /// </summary>
-public class EntityQuery : Mdws2ORM.Core.IEntityQuery
+public class EntityQuery : IEntityQuery
 {
     /// <summary>
     /// If this is set to false, then when a child entity refers to a parent entity
@@ -146,8 +146,7 @@ public class EntityQuery : Mdws2ORM.Core.IEntityQuery
     {
         try
         {
-            var list = Query.List(entityMap.ListQueryParam, listParam, VistaSite, iens);
-            return list;
+            return Query.List(entityMap.ListQueryParam, listParam, VistaSite, iens);
         }
         catch (MdwsException exp)
         {

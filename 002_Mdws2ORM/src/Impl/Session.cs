@@ -79,8 +79,7 @@ namespace Mdws2ORM.Impl
         public IEnumerable<ListItem<T>> List<T>(ListParam listParam, string iens = "") where T : class
         {
             BaseEntityMap<T> entityMap = GetEntityMap<T>();
-            var result = entityQuery.List<T>(entityMap, listParam, iens);
-            return result;
+            return entityQuery.List<T>(entityMap, listParam, iens);
         }
 
         /// <summary>
@@ -95,8 +94,7 @@ namespace Mdws2ORM.Impl
         public T Get<T>(GetParam getParam, string iens) where T : class
         {
             BaseEntityMap<T> entityMap = GetEntityMap<T>();
-            var entity = entityQuery.Get<T>(entityMap, getParam, iens);
-            return entity;
+            return entityQuery.Get<T>(entityMap, getParam, iens);
         }
 
         /// <summary>
@@ -143,8 +141,7 @@ namespace Mdws2ORM.Impl
             // Custom maps are initialized on every call as well, so the same map instance can be
             // passed in many times.
             entityMap.Initialize(initMediator);
-            var result = entityQuery.List(entityMap, listParam, iens);
-            return result;
+            return entityQuery.List(entityMap, listParam, iens);
         }
 
         /// <summary>
@@ -153,8 +150,7 @@ namespace Mdws2ORM.Impl
         public T Get<T>(GetParam getParam, string iens, BaseEntityMap<T> entityMap) where T : class
         {
             entityMap.Initialize(initMediator);
-            var entity = entityQuery.Get(entityMap, getParam, iens);
-            return entity;
+            return entityQuery.Get(entityMap, getParam, iens);
         }
 
         public IEnumerable<T> GetSubEntities<T, P>(ListParam param, P parent, string iens, SubEntityMapWithParent<T, P> subEntityMap) where T : class where P : class

@@ -53,8 +53,7 @@ public partial class Translator
         catch (Exception exp)
         {
             string message = string.Format("Field='{0}'", field);
-            var customEx = new MdwsException(message, exp);
-            throw customEx;
+            throw new MdwsException(message, exp);
         }
     }
 
@@ -66,23 +65,17 @@ public partial class Translator
     /// <returns>The get fm date time.</returns>
     public static DateTime? GetFMDT(string fmdt)
     {
-        DateTime? result;
-
         try
         {
-            result = Utilities.FMDateToSDate(fmdt);
+            return Utilities.FMDateToSDate(fmdt);
         }
         catch (FormatException exp)
         {
-            var exRethrow = new MdwsException("Invalid FileMan date format.", exp);
-            throw exRethrow;
+            throw new MdwsException("Invalid FileMan date format.", exp);
         }
         catch (Exception exp)
         {
-            var exRethrow = new MdwsException("Unaccounted for error converting date.", exp);
-            throw exRethrow;
+            throw new MdwsException("Unaccounted for error converting date.", exp);
         }
-
-        return result;
     }
 }

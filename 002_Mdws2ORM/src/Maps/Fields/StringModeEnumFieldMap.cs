@@ -8,8 +8,7 @@ namespace Mdws2ORM.Maps.Fields
 	public class StringModeEnumFieldMap<T> : StringFieldMap<T> where T : class
     {
         public StringModeEnumFieldMap(string fieldName, Action<T, string> mapMode)
-			: base(fieldName, 
-			(o, v) => mapMode(o, v))
+			: base(fieldName, mapMode)
         {}
 	}
 }

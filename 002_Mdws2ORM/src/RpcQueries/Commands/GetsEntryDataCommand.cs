@@ -34,7 +34,7 @@ namespace Mdws2ORM.RpcQueries.Commands
         /// <param name="vistaSite">Provides connection information</param>
         /// <param name="iens">The IENS value</param>
         /// <returns>The entry.</returns>
-        public static Entry? Execute(QuerySvcSoap client, Core.QueryParam queryParam, GetParam getParam, VistASite vistaSite, string iens)
+        public static Entry? Execute(QuerySvcSoap client, QueryParam queryParam, GetParam getParam, VistASite vistaSite, string iens)
         {
             // The GETS call is always sent an IENS ending in a comma, so "12" becomes "12,". An
             // empty string throws IndexOutOfRangeException here.

@@ -47,9 +47,7 @@ namespace Mdws2ORM.SessionFactory.Concrete
         {
             IEntryQuery entryQuery = MakeEntryQuery(client, vistaSite);
 
-            Session session = new Session(cache, entryQuery, initMediator, vistaSite);
-
-            return session;
+            return new Session(cache, entryQuery, initMediator, vistaSite);
         }
 
         public ISession CreateSession(QuerySvcSoap client, VistASite vistaSite)
