@@ -51,7 +51,7 @@ namespace BMSInstallHelpers
         /// Win32 service start types; only demand start is used when registering under an account.
         /// </summary>
         private const int SERVICE_AUTO_START        = 2;
-        private const int SERVICE_DEMAND_START      = 3;        // SERVICE_DEMAND_START
+        private const int SERVICE_DEMAND_START      = 3;
 
         private const string DEF_SMTP_HOST_VAL      = "localhost";
         private const string DEF_SERV_PRINC_VAL     = "host/localhost";
@@ -164,13 +164,12 @@ namespace BMSInstallHelpers
                     // only when a token was found.
                     foreach( FileInfo fileInfo in dirInfo.GetFiles( searchPattern, SearchOption.AllDirectories ) )
                     {
-                        bool fc = false;
+                        bool fileChanged = false;
                         // A file keeps its own encoding: its byte order mark tells it, else
                         // UTF-8.
                         StreamReader sr = new StreamReader(fileInfo.FullName, new UTF8Encoding(false), true);
                         string tmpTxt = string.Empty;
-                        string content = string.Empty;
-                        content = sr.ReadToEnd();
+                        string content = sr.ReadToEnd();
                         Encoding encoding = sr.CurrentEncoding;
                         sr.Close();
 
@@ -182,7 +181,7 @@ namespace BMSInstallHelpers
                                 {
                                     #region individual tokens
                                     case "@SQL_SERVER_NAME":
-                                        fc = true;
+                                        fileChanged = true;
                                         tmpTxt = m_objReg.GetStringValue(REGVAL_SQL_SVR_NAME).Length > 0 ? m_objReg.GetStringValue(REGVAL_SQL_SVR_NAME) : "localhost";
                                         // Replace substitutes every occurrence of the token in the
                                         // file, not just the first.
@@ -190,45 +189,43 @@ namespace BMSInstallHelpers
                                         break;
 
                                     case "@SVCS_ENDPOINT_PORT":
-                                        fc = true;
-                                        string format = "{0}:{1}";
+                                        fileChanged = true;
                                         string svrName = m_objReg.GetStringValue(REGVAL_SVR_NAME).Length > 0 ? m_objReg.GetStringValue(REGVAL_SVR_NAME) : "localhost";
                                         uint svrport = m_objReg.GetDWORDValue(REGVAL_SVR_PORT) > 0 ? m_objReg.GetDWORDValue(REGVAL_SVR_PORT) : DEF_SVR_PORT_VAL;
 
                                         // For example, an empty ServerName and a ServerPort of 0
                                         // give "localhost:16050".
-                                        tmpTxt = string.Format(format, svrName, svrport);
+                                        tmpTxt = string.Format("{0}:{1}", svrName, svrport);
                                         content = content.Replace(token, tmpTxt);
                                         break;
 
                                     case "@REPORT_SVC_URL":
-                                        fc = true;
+                                        fileChanged = true;
                                         tmpTxt = m_objReg.GetStringValue(REGVAL_RPT_WEB_SERV);
                                         if( tmpTxt.Length == 0 )
                                         {
-                                            string webFormat = "http://{0}:{1}/ReportServer/ReportService2005.asmx";
                                             string webSvr = m_objReg.GetStringValue(REGVAL_SQL_SVR_NAME).Length > 0 ? m_objReg.GetStringValue(REGVAL_SQL_SVR_NAME) : "localhost";
                                             // The report server's own port: ServerPort is the services' endpoint port.
                                             uint port = 90;
-                                            tmpTxt = string.Format(webFormat, webSvr, port);
+                                            tmpTxt = string.Format("http://{0}:{1}/ReportServer/ReportService2005.asmx", webSvr, port);
                                         }
                                         content = content.Replace(token, tmpTxt);
                                         break;
 
                                     case "@AUDIT_SVR":
-                                        fc = true;
+                                        fileChanged = true;
                                         tmpTxt = m_objReg.GetStringValue(REGVAL_SVR_NAME).Length > 0 ? m_objReg.GetStringValue(REGVAL_SVR_NAME) : "localhost";
                                         content = content.Replace(token, tmpTxt);
                                         break;
 
                                     case "@AUDIT_PORT":
-                                        fc = true;
-                                        tmpTxt = m_objReg.GetDWORDValue(REGVAL_SVR_PORT) > 0 ? m_objReg.GetDWORDValue(REGVAL_SVR_PORT).ToString() : "16050";
+                                        fileChanged = true;
+                                        tmpTxt = m_objReg.GetDWORDValue(REGVAL_SVR_PORT) > 0 ? m_objReg.GetDWORDValue(REGVAL_SVR_PORT).ToString() : DEF_SVR_PORT_VAL.ToString();
                                         content = content.Replace(token, tmpTxt);
                                         break;
 
                                     case "@SUPER_USER_LIST":
-                                        fc = true;
+                                        fileChanged = true;
                                         tmpTxt = m_objReg.GetStringValue(REGVAL_SU_LIST);
                                         // Falls back to the Windows service account value, which
                                         // is written even if it is empty too.
@@ -237,25 +234,25 @@ namespace BMSInstallHelpers
                                         break;
 
                                     case "@SMTP_HOST":
-                                        fc = true;
+                                        fileChanged = true;
                                         tmpTxt = m_objReg.GetStringValue(REGVAL_SMTP_HOST).Length > 0 ? m_objReg.GetStringValue(REGVAL_SMTP_HOST) : DEF_SMTP_HOST_VAL;
                                         content = content.Replace(token, tmpTxt);
                                         break;
 
                                     case "@USER_PRINCIPLE_HOST":
-                                        fc = true;
+                                        fileChanged = true;
                                         tmpTxt = m_objReg.GetStringValue(REGVAL_USER_PRINC).Length > 0 ? m_objReg.GetStringValue(REGVAL_USER_PRINC) : "exampledom\\svcuser";
                                         content = content.Replace(token, tmpTxt);
                                         break;
 
                                     case "@SVC_ACCT_NAME":
-                                        fc = true;
+                                        fileChanged = true;
                                         tmpTxt = m_objReg.GetStringValue(REGVAL_BMS_SERV_ACCT).Length > 0 ? m_objReg.GetStringValue(REGVAL_BMS_SERV_ACCT) : "exampledom\\svcuser";
                                         content = content.Replace(token, tmpTxt);
                                         break;
 
                                     case "@ENDPOINT_PORT":
-                                        fc = true;
+                                        fileChanged = true;
                                         // Same rule as the other port tokens: a stored 0 means
                                         // unset, and 16050 is used.
                                         tmpTxt = m_objReg.GetDWORDValue(REGVAL_SVR_PORT).ToString() != "0" ? m_objReg.GetDWORDValue(REGVAL_SVR_PORT).ToString() : DEF_SVR_PORT_VAL.ToString();
@@ -264,19 +261,19 @@ namespace BMSInstallHelpers
 
                                     case "@SEC_ENDPOINT_PORT":
                                         {
-                                            fc = true;
+                                            fileChanged = true;
 											content = content.Replace(token, m_SecureSvcsEndpointPort.ToString());
 											break;
 										}
 
 									case "@MDWS_URL":
-										fc = true;
+										fileChanged = true;
 										tmpTxt = m_objReg.GetStringValue(REGVAL_MDWS_URL).Length > 0 ? m_objReg.GetStringValue(REGVAL_MDWS_URL) : "localhost";
 										content = content.Replace(token, tmpTxt);
 										break;
 
 									case "@MDWS_VER":
-										fc = true;
+										fileChanged = true;
 										uint verVal = m_objReg.GetDWORDValue(REGVAL_MDWS_VER);
 										string verBool = "false";
 										// Any nonzero MDWSVersion writes "true"; 0 or unset writes
@@ -287,7 +284,7 @@ namespace BMSInstallHelpers
 										break;
 										
 									case "@NUMI_SVR":
-                                        fc = true;
+                                        fileChanged = true;
                                         tmpTxt = m_objReg.GetStringValue(REGVAL_NUMI_SVR).Length > 0 ? m_objReg.GetStringValue(REGVAL_NUMI_SVR) : DEF_NUMI_SVR_VAL;
                                         content = content.Replace(token, tmpTxt);
                                         break;
@@ -296,7 +293,7 @@ namespace BMSInstallHelpers
 								}
                             }
                         }
-                        if (fc)
+                        if (fileChanged)
                         {
                             _UpdateMessageSink( string.Format( "Processing: {0}", fileInfo.FullName ) );
                             cnt++;
@@ -307,13 +304,12 @@ namespace BMSInstallHelpers
                             sw.Write(content);
                             sw.Flush();
                             sw.Close();
-                            fc = false;
                         }
                     }
                 }
                 Application.DoEvents();
 				_UpdateMessageSink("DONE modifying configuration files!");
-				System.Threading.Thread.Sleep(1500);
+				Thread.Sleep(1500);
 
 			}
 			// Count of files rewritten; 0 when path does not exist or no file held a handled
@@ -391,8 +387,6 @@ namespace BMSInstallHelpers
 
                 if (m_objReg.GetStringValue(REGVAL_DEST_FOLDER).Length > 0)
                 {
-                    m_FileModsStarted = true;
-
                     _UpdateMessageSink( string.Format( "Updating XML config files in {0} path.", path ) );
                     _UpdateConfigFiles(m_objReg.GetStringValue(REGVAL_DEST_FOLDER), "connections.xml");
 
@@ -411,7 +405,6 @@ namespace BMSInstallHelpers
                 else
                 {
                     MessageBox.Show( "Destination folder not defined!" );
-                    m_FileModsStarted = true;
                     m_AllTasksCompleted = true;
                 }
             }
